@@ -1,0 +1,115 @@
+using UnityEngine;
+using System;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+public class MenuManager : MonoBehaviour {
+	[Serializable]
+	public struct PlayerData{		
+		public int LevelCurrent;
+		public int LevelEnded;
+		public int LevelMax;
+		public int GAMEMODE;
+	}
+	public GameObject textLoading;
+	public PlayerData playerInfo;
+	public GameObject not;
+	public GameObject modes;
+	public GameObject lvls;
+	public Sprite completed;
+	public Sprite opened;
+
+	public GameObject[] level_buttons;
+	public Image[] levelLockImages;
+
+	public bool openAllLevels = false;
+
+	void SavePlayerData() {
+		PlayerPrefs.SetInt("LevelCurrent", playerInfo.LevelCurrent);
+		PlayerPrefs.SetInt("LevelEnded", playerInfo.LevelEnded);
+		PlayerPrefs.SetInt("GAMEMODE", playerInfo.GAMEMODE);
+	}
+
+	public void LoadLevel(int levelID)
+	{
+        if(levelID<= playerInfo.LevelEnded + 1 && levelID <= playerInfo.LevelMax){
+			PlayerPrefs.SetInt("lvls", 0);
+			playerInfo.GAMEMODE = 0;
+			playerInfo.LevelCurrent = levelID;
+			SavePlayerData ();
+			textLoading.SetActive (true);
+			Debug.Log ("Level " + levelID + " loaded");
+            SceneManager.LoadScene("CubeScene_1");
+		}else if(openAllLevels){
+			PlayerPrefs.SetInt("lvls", 0);
+			playerInfo.GAMEMODE = 0;
+			playerInfo.LevelCurrent = levelID;
+			SavePlayerData ();
+			textLoading.SetActive (true);
+			Debug.Log ("Level " + levelID + " loaded");
+            SceneManager.LoadScene("CubeScene_1");
+        }
+	}
+	public void LoadSurvival()
+	{
+		playerInfo.LevelCurrent = 0;
+		Debug.Log ("SURVIVAL MODE ACTIVATED");
+		playerInfo.GAMEMODE = 1;
+		SavePlayerData ();
+		textLoading.SetActive (true);
+        SceneManager.LoadScene("CubeScene_1");
+	}
+	// Use this for initialization
+
+	void Start () {
+		Instantiate (not);
+
+		LoadPlayerData ();
+		int madafaka = PlayerPrefs.GetInt("lvls", 0);
+		if(madafaka == 0){modes.SetActive(true); lvls.SetActive(false);}
+		else{modes.SetActive(false); lvls.SetActive(true);}		
+		PlayerPrefs.SetInt("lvls", 0);
+	}
+
+	void LoadPlayerData() {
+		playerInfo.LevelCurrent = PlayerPrefs.GetInt("LevelCurrent", 1);
+		if (PlayerPrefs.HasKey ("LevelEnded")) {
+			playerInfo.LevelEnded = PlayerPrefs.GetInt ("LevelEnded");
+		}
+		if (PlayerPrefs.HasKey ("GAMEMODE")) {
+			playerInfo.GAMEMODE = PlayerPrefs.GetInt ("GAMEMODE");
+		}
+
+		int flag = playerInfo.LevelCurrent - 1;
+		if (openAllLevels) {
+			flag = 16;
+		}
+
+		for (int i = 0; i < 15; i++) {
+			if (i < flag) {
+				levelLockImages [i].enabled = false;
+				level_buttons [i].GetComponentInChildren<Text> ().enabled = true;
+			} else {
+				levelLockImages [i].enabled = true;
+				level_buttons [i].GetComponentInChildren<Text> ().enabled = false;
+			}
+		}
+
+		if (flag > 0) {
+			levelLockImages [playerInfo.LevelCurrent - 1].enabled = false;
+			level_buttons [playerInfo.LevelCurrent - 1].GetComponentInChildren<Text> ().enabled = true;
+		} else {
+			levelLockImages [0].enabled = false;
+			level_buttons [0].GetComponentInChildren<Text> ().enabled = true;
+		}
+	}
+
+	public void OpenGameURL(string sURL) {
+		Application.OpenURL (sURL);
+	}
+
+	[ContextMenu("CLEAR")]
+	public void ResetPlayerData() {
+		PlayerPrefs.DeleteAll ();
+	}
+}

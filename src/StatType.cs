@@ -1,0 +1,11 @@
+/*
+ * Names the four player stats: health, energy, hunger and water.
+ */
+using UnityEngine;
+
+public enum StatType {
+    health,
+    energy, 
+    hunger, 
+    water
+}

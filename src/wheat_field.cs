@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class wheat_field : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}
