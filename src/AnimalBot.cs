@@ -142,7 +142,7 @@ public class AnimalBot : Bot
 	
 	void Update()
 	{
-		if (gameManager.gameState == GameManager.GameState.GamePlay && !isDead && Health>0)
+		if (gameManager.gameState == GameManager.GameState.Play && !isDead && Health>0)
 		{
 			if ( Health < HealthMax )
 			{
@@ -222,7 +222,7 @@ public class AnimalBot : Bot
 				ChangeState(BotState.Idle);
 			}
 		}
-		else if(gameManager.gameState == GameManager.GameState.GamePlay && !isDead)
+		else if(gameManager.gameState == GameManager.GameState.Play && !isDead)
 		{
 			isDead = true;
 			ChangeState(BotState.Death);

@@ -143,7 +143,7 @@ public class BirdBot : Bot
 	
 	void Update()
 	{
-		if (gameManager.gameState == GameManager.GameState.GamePlay && !isDead && Health>0)
+		if (gameManager.gameState == GameManager.GameState.Play && !isDead && Health>0)
 		{
 			if ( Health < HealthMax )
 			{
@@ -202,7 +202,7 @@ public class BirdBot : Bot
 				
 			}
 		}
-		else if(gameManager.gameState == GameManager.GameState.GamePlay && !isDead)
+		else if(gameManager.gameState == GameManager.GameState.Play && !isDead)
 		{
 			isDead = true;
 			ChangeState(BotState.Death);

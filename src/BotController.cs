@@ -158,7 +158,7 @@ public class BotController : MonoBehaviour
 
     void Update()
     {
-        if (gm.gameState == GameState.game)
+        if (gm.gameState == GameManager.GameState.Play)
         {
             if (!isded)
             {

@@ -159,7 +159,10 @@ public class MIBEVO_Show : MonoBehaviour
     void OnEnable()
     {
         if (show_on_first_run && !first_time_shown)
+        {
+            first_time_shown = true;
             ShowNow();
+        }
         HZInterstitialAd.Fetch();
         HZIncentivizedAd.Fetch();
     }

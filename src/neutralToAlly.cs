@@ -81,30 +81,30 @@ public class neutralToAlly : MonoBehaviour
             }
             else
             {
-                // Thresholds: a level below 5 asks for 5, and levels 6 to 14 ask for 15, for
-                // example level 10 asks for 15. The bounds are strict, so levels 5, 15, 25, 30, 35
-                // and 50 or more match no branch, and the text keeps its earlier value.
+                // Thresholds: a level below 5 asks for 5, and levels 5 to 14 ask for 15, for
+                // example level 10 asks for 15. Each lower bound is inclusive, so only a level of
+                // 50 or more matches no branch, and the text keeps its earlier value.
                 if (plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 5)
                 {
                    textLvl.GetComponent<Text>().text = "You must be at least 5 level to to recruit new wolf to your flock";
                 }
-                if (plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 15 && plGm.GetComponent<GameManager>().playerInfo.PLEVEL > 5)
+                if (plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 15 && plGm.GetComponent<GameManager>().playerInfo.PLEVEL >= 5)
                 {
                     textLvl.GetComponent<Text>().text = "You must be at least 15 level to to recruit new wolf to your flock";
                 }
-                if (plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 25 && plGm.GetComponent<GameManager>().playerInfo.PLEVEL > 15)
+                if (plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 25 && plGm.GetComponent<GameManager>().playerInfo.PLEVEL >= 15)
                 {
                     textLvl.GetComponent<Text>().text = "You must be at least 25 level to to recruit new wolf to your flock";
                 }
-                if (plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 30 && plGm.GetComponent<GameManager>().playerInfo.PLEVEL > 25)
+                if (plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 30 && plGm.GetComponent<GameManager>().playerInfo.PLEVEL >= 25)
                 {
                     textLvl.GetComponent<Text>().text = "You must be at least 30 level to to recruit new wolf to your flock";
                 }
-                if (plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 35 && plGm.GetComponent<GameManager>().playerInfo.PLEVEL > 30)
+                if (plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 35 && plGm.GetComponent<GameManager>().playerInfo.PLEVEL >= 30)
                 {
                     textLvl.GetComponent<Text>().text = "You must be at least 35 level to to recruit new wolf to your flock";
                 }
-                if (plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 50 && plGm.GetComponent<GameManager>().playerInfo.PLEVEL > 35)
+                if (plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 50 && plGm.GetComponent<GameManager>().playerInfo.PLEVEL >= 35)
                 {
                     textLvl.GetComponent<Text>().text = "You must be at least 50 level to to recruit new wolf to your flock";
                 }
@@ -133,13 +133,13 @@ public class neutralToAlly : MonoBehaviour
             {
                 if (coll.GetComponent<allyScript>().iFuckedWithYou == false)
                 {
-                    // Breeding hints: a level below 10 asks for 10, and 11 to 19 ask for 20; any
+                    // Breeding hints: a level below 10 asks for 10, and 10 to 19 ask for 20; any
                     // other level leaves the earlier text.
                     if (plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 10)
                     {
                         textLvl.GetComponent<Text>().text = "Get 10 level to breed";
                     }
-                    if (plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 20 && plGm.GetComponent<GameManager>().playerInfo.PLEVEL > 10)
+                    if (plGm.GetComponent<GameManager>().playerInfo.PLEVEL < 20 && plGm.GetComponent<GameManager>().playerInfo.PLEVEL >= 10)
                     {
                         textLvl.GetComponent<Text>().text = "Get 20 level to breed";
                     }
