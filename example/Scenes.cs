@@ -339,6 +339,7 @@ public static class Scenes
         jump.AddComponent<Image>();
         jump.AddComponent<NamedAxisButton>().Name = "Jump";
         var kick = Btn("KickButton", screenGame, null);
+        kick.transform.position = new Vector3(100, 50, 0);
         var cd = Obj("KickCooldown", kick.gameObject);
         cd.AddComponent<Image>();
         var cooldown = cd.AddComponent<btnCd>();
@@ -416,7 +417,7 @@ public static class Scenes
         Indicator<BotHealthIndicator>(fox.gameObject, (b, fill, back) => { b.botc = fox; b.ind = fill; b.indb = back; });
         var hare = Creature<AnimalBot>(Obj("Hare", null, "Bot", -20, 0), NPCType.Rabbit, false);
         Set(hare, "coward", true);
-        Creature<BirdBot>(Obj("Crow", null, "Bot", 0, 20), NPCType.Raven, false);
+        Set(Creature<BirdBot>(Obj("Crow", null, "Bot", 0, 20), NPCType.Raven, false), "distToFollow", 16f);
         var boarGo = Obj("BotBoar", null, "Animal", 0, -20);
         boarGo.AddComponent<SphereCollider>();
         boarGo.AddComponent<Animation>();

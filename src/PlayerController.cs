@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -39,10 +40,19 @@ public class PlayerController : MonoBehaviour {
 		task_aux.SetMission (GameManager.Instance.playerInfo.LevelCurrent);
 	}
 
+	bool dying;
+
 	void Update () {
-		if (healthCurrent <= 0 && GameManager.Instance.gameState == GameManager.GameState.Play) {
-			GameManager.Instance.Lose ();
+		if (healthCurrent <= 0 && GameManager.Instance.gameState == GameManager.GameState.Play && !dying) {
+			dying = true;
+			StartCoroutine (Die ());
 		}
+	}
+
+	// The flock runs back to the start (AllayManager, after 1.3 s) before the game stops.
+	IEnumerator Die () {
+		yield return new WaitForSeconds (2f);
+		GameManager.Instance.Lose ();
 	}
 
 	public void WINWIN () {

@@ -4,7 +4,8 @@ using System;
 
 namespace Heyzap
 {
-    public class HZInterstitialAd
+    /// <summary>What both ad kinds share; each kind keeps its own listener and availability.</summary>
+    public class HZAd<TKind>
     {
         public delegate void AdDisplayListener(string adState, string adTag);
         static AdDisplayListener listener;
@@ -14,32 +15,22 @@ namespace Heyzap
         public static void Fetch() { available = true; listener?.Invoke("available", null); }
         public static bool IsAvailable() => available;
 
-        public static void Show()
+        protected static void Show(string kind, params string[] states)
         {
             if (!available) { listener?.Invoke("failed", null); return; }
             available = false;
-            Console.WriteLine("[Ad] interstitial shown");
-            listener?.Invoke("show", null);
-            listener?.Invoke("hide", null);
+            Console.WriteLine("[Ad] " + kind + " shown");
+            foreach (var state in states) listener?.Invoke(state, null);
         }
     }
 
-    public class HZIncentivizedAd
+    public class HZInterstitialAd : HZAd<HZInterstitialAd>
     {
-        public delegate void AdDisplayListener(string adState, string adTag);
-        static AdDisplayListener listener;
-        static bool available;
+        public static void Show() => Show("interstitial", "show", "hide");
+    }
 
-        public static void SetDisplayListener(AdDisplayListener l) => listener = l;
-        public static void Fetch() { available = true; listener?.Invoke("available", null); }
-        public static bool IsAvailable() => available;
-
-        public static void Show()
-        {
-            if (!available) { listener?.Invoke("failed", null); return; }
-            available = false;
-            Console.WriteLine("[Ad] incentivized shown");
-            listener?.Invoke("incentivized_result_complete", null);
-        }
+    public class HZIncentivizedAd : HZAd<HZIncentivizedAd>
+    {
+        public static void Show() => Show("incentivized", "incentivized_result_complete");
     }
 }
