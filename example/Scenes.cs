@@ -200,6 +200,7 @@ public static class Scenes
         {
             int n = i;
             stars.stars[i] = Btn("Star" + (i + 1), stars.gameObject, () => stars.OnClicked(n)).gameObject;
+            stars.stars[i].AddComponent<Image>();
         }
         var shade = Obj("RatingShade", rate.rateUsWindows);
         shade.AddComponent<Image>();
