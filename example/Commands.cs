@@ -23,28 +23,16 @@ public static class Commands
         if (a.Length == 0) return;
         try
         {
-            var joystick = UnityEngine.Object.FindObjectOfType<TouchAndMoveJoystick>();
             switch (a[0])
             {
-                case "click":
-                    var button = Find(a[1]).GetComponent<Button>();
-                    if (button == null || !button.interactable || !button.isActiveAndEnabled) throw new ArgumentException(a[1] + " is no usable button");
-                    button.onClick.Invoke();
-                    break;
-                case "tap": Input.Tap(); break;
                 case "wait": Engine.Run(F(a[1])); return;
+                case "show": Show(); return;
+                case "tap": Input.Tap(); break;
+                case "key": Input.Press(Enum.Parse<KeyCode>(a[1], true)); break;
                 case "enter": Engine.Touch(Find(a[1]), Find(a[2])); break;
                 case "exit": Engine.Untouch(Find(a[1]), Find(a[2])); break;
                 case "collide": Engine.Collide(Find(a[1]), Find(a[2])); break;
                 case "move": Find(a[1]).transform.position = new Vector3(F(a[2]), F(a[3]), F(a[4])); break;
-                case "touch": joystick.OnPointerDown(Pointer(a[1], a[2])); break;
-                case "drag": joystick.OnDrag(Pointer(a[1], a[2])); break;
-                case "release": joystick.OnPointerUp(Pointer("0", "0")); break;
-                case "press": Find(a[1]).GetComponent<NamedAxisButton>().OnPointerDown(Pointer("0", "0")); break;
-                case "lift": Find(a[1]).GetComponent<NamedAxisButton>().OnPointerUp(Pointer("0", "0")); break;
-                case "key": Input.Press(Enum.Parse<KeyCode>(a[1], true)); break;
-                case "show": Show(); return;
-                default: Console.WriteLine("unknown command: " + a[0]); return;
             }
         }
         catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException)
@@ -52,11 +40,35 @@ public static class Commands
             Console.WriteLine("? " + e.Message);
             return;
         }
-        catch (Exception e)
+        Engine.Step(() =>
         {
-            Engine.Report(e);
+            try { Act(a); }
+            catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException)
+            {
+                Console.WriteLine("? " + e.Message);
+            }
+            catch (Exception e) { Engine.Report(e); }
+        });
+    }
+
+    static void Act(string[] a)
+    {
+        var joystick = UnityEngine.Object.FindObjectOfType<TouchAndMoveJoystick>();
+        switch (a[0])
+        {
+            case "tap": case "key": case "enter": case "exit": case "collide": case "move": break;
+            case "click":
+                var button = Find(a[1]).GetComponent<Button>();
+                if (button == null || !button.interactable || !button.isActiveAndEnabled) throw new ArgumentException(a[1] + " is no usable button");
+                button.onClick.Invoke();
+                break;
+            case "touch": joystick.OnPointerDown(Pointer(a[1], a[2])); break;
+            case "drag": joystick.OnDrag(Pointer(a[1], a[2])); break;
+            case "release": joystick.OnPointerUp(Pointer("0", "0")); break;
+            case "press": Find(a[1]).GetComponent<NamedAxisButton>().OnPointerDown(Pointer("0", "0")); break;
+            case "lift": Find(a[1]).GetComponent<NamedAxisButton>().OnPointerUp(Pointer("0", "0")); break;
+            default: throw new ArgumentException("unknown command: " + a[0]);
         }
-        Engine.Step();
     }
 
     static void Show()

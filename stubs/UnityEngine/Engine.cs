@@ -72,7 +72,9 @@ namespace UnityEngine
             for (int i = Math.Max(1, (int)Math.Round(seconds / FrameTime)); i > 0; i--) Step();
         }
 
-        public static void Step()
+        /// <summary>One frame. The input (a tap on a button, a drag) is handled after the frame's Start
+        /// calls and before its Updates, where Unity's event system handles it.</summary>
+        public static void Step(Action input = null)
         {
             Input.mouseUp = Input.nextMouseUp; Input.nextMouseUp = false;
             Input.keys.Clear(); Input.keys.UnionWith(Input.nextKeys); Input.nextKeys.Clear();
@@ -85,7 +87,8 @@ namespace UnityEngine
             var scripts = Scripts();
             foreach (var mb in scripts)
                 if (mb.running && !mb.started && !mb.destroyed) { mb.started = true; Call(mb, "Start"); }
-            foreach (var mb in scripts)
+            input?.Invoke();
+            foreach (var mb in Scripts())
                 if (mb.running && mb.started && !mb.destroyed) Call(mb, "Update");
 
             foreach (var co in coroutines.ToArray())
