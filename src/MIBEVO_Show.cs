@@ -158,13 +158,13 @@ public class MIBEVO_Show : MonoBehaviour
 
     void OnEnable()
     {
+        HZInterstitialAd.Fetch();
+        HZIncentivizedAd.Fetch();
         if (show_on_first_run && !first_time_shown)
         {
             first_time_shown = true;
             ShowNow();
         }
-        HZInterstitialAd.Fetch();
-        HZIncentivizedAd.Fetch();
     }
 
     void PauseOn()
@@ -204,14 +204,14 @@ public class MIBEVO_Show : MonoBehaviour
 
     public void ShowNow()
     {
+        if (show_on_timer)
+            timer_val = timer;
+
         if (Debug.isDebugBuild)
         {
             ShowFakeAd("Interstitial");
             return;
         }
-
-        if (show_on_timer)
-            timer_val = timer;
 
         if (HZInterstitialAd.IsAvailable())
         {

@@ -14,6 +14,7 @@ namespace Heyzap
         public static void SetDisplayListener(AdDisplayListener l) => listener = l;
         public static void Fetch() { available = true; listener?.Invoke("available", null); }
         public static bool IsAvailable() => available;
+        internal static void Reset() { listener = null; available = false; }
 
         protected static void Show(string kind, params string[] states)
         {

@@ -53,6 +53,8 @@ namespace UnityEngine
             pendingScene = null; activeScene = "";
             Time.timeScale = 1; Time.frameCount = 0; time = realTime = 0;
             Input.mouseUp = Input.nextMouseUp = false; Input.keys.Clear(); Input.nextKeys.Clear();
+            AudioListener.volume = 1;
+            Heyzap.HZInterstitialAd.Reset(); Heyzap.HZIncentivizedAd.Reset();
         }
 
         public static void LoadScene(string name)
