@@ -66,7 +66,7 @@ public static class Scenes
     {
         var go = new GameObject(name) { tag = tag };
         if (parent != null) go.transform.SetParent(parent.transform);
-        go.transform.position = new Vector3(x, 0, z);
+        go.transform.localPosition = new Vector3(x, 0, z);
         return go;
     }
 

@@ -16,6 +16,7 @@ public class ConfineBot : MonoBehaviour
     {
         if (GameManager.Instance.playerInfo.LevelCurrent != levelNumber)
         {
+            gameObject.SetActive(false);
             Destroy(gameObject);
         }
         bot = gameObject.GetComponent<Bot>();

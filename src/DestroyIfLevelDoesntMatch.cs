@@ -11,6 +11,7 @@ public class DestroyIfLevelDoesntMatch : MonoBehaviour
     {
         if (GameManager.Instance.playerInfo.LevelCurrent != levelNumber)
         {
+            gameObject.SetActive(false);
             Destroy(gameObject);
         }
     }
