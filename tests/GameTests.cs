@@ -17,16 +17,6 @@ public class GameTests : Play
         foreach (var (key, value) in prefs) PlayerPrefs.SetInt(key, value);
     }
 
-    /// <summary>What a direct call prints (for calls no button makes).</summary>
-    static string Printed(Action act)
-    {
-        var was = Console.Out;
-        var sw = new StringWriter();
-        Console.SetOut(sw);
-        try { act(); } finally { Console.SetOut(was); }
-        return sw.ToString();
-    }
-
     /// <summary>Taps to step 10, clicks the profile there, then taps through the last five steps.</summary>
     string FinishTutorial()
     {

@@ -16,16 +16,6 @@ public class MenuTests : Play
     static bool Locked(int level) => Find("Lock" + level).GetComponent<Image>().enabled;
     static bool NumberShown(int level) => Find("Number" + level).GetComponent<Text>().enabled;
 
-    /// <summary>What a direct call prints (for a call no button makes).</summary>
-    static string Printed(Action act)
-    {
-        var was = Console.Out;
-        var sw = new StringWriter();
-        Console.SetOut(sw);
-        try { act(); } finally { Console.SetOut(was); }
-        return sw.ToString();
-    }
-
     /// <summary>Saves the prefs, then opens the menu again and runs its first frame; returns what it printed.</summary>
     string OpenMenu(params (string key, int value)[] prefs)
     {

@@ -40,6 +40,16 @@ public abstract class Play : IDisposable
         Assert.Equal(level, Info.LevelCurrent);
     }
 
+    /// <summary>What a direct call prints (for a call no button makes).</summary>
+    protected static string Printed(Action act)
+    {
+        var was = Console.Out;
+        var sw = new StringWriter();
+        Console.SetOut(sw);
+        try { act(); } finally { Console.SetOut(was); }
+        return sw.ToString();
+    }
+
     protected static GameObject Find(string name) => GameObject.Find(name);
     protected static GameManager.PlayerData Info => GameManager.Instance.playerInfo;
 }

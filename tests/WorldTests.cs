@@ -203,7 +203,7 @@ public class WorldTests : Play
         var forward = boar.transform.forward;
         Do("enter BotBoar Border");
         Assert.False(boar.agressive);
-        Assert.True(Vector3.Distance(boar.transform.forward, -forward) < 0.01f);
+        Assert.True(Vector3.Distance(boar.transform.forward, forward * -1) < 0.01f);
 
         int xp = Info.XP;
         Do("enter BotBoar Trap", "wait 3.1");

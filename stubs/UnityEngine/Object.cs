@@ -46,7 +46,6 @@ namespace UnityEngine
         internal bool isAsset, kept;
         bool active = true;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
