@@ -298,11 +298,7 @@ namespace UnityEngine
             {
                 var copy = (Component)memberwiseClone.Invoke(c, null);
                 if (copy is MonoBehaviour mb) { mb.awoken = mb.running = mb.started = false; }
-                if (copy is Transform t)
-                {
-                    typeof(Transform).GetField("children", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(t, new List<Transform>());
-                    typeof(Transform).GetField("parentT", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(t, null);
-                }
+                if (copy is Transform t) { t.children = new List<Transform>(); t.parentT = null; }
                 go.Attach(copy);
                 map[c] = copy;
             }

@@ -165,8 +165,8 @@ namespace UnityEngine
     {
         internal Vector3 localPos;
         internal Quaternion localRot = Quaternion.identity;
-        internal readonly List<Transform> children = new List<Transform>();
-        Transform parentT;
+        internal List<Transform> children = new List<Transform>();
+        internal Transform parentT;
 
         internal void CopyFrom(Transform old)
         {
