@@ -242,7 +242,7 @@ public class AnimalBot : Bot
 				playerController.IncrementKilledBots(npcType);
 			}
 		}
-		else
+		else if (isDead)
 		{
 			deadTimer -= Time.deltaTime;
 			if ( deadTimer < 0 )

@@ -168,7 +168,7 @@ public class BirdBot : Bot
 			if (sqrMagnitudeToPlayer<distToFollow && agressive) {
 				
 				transform.rotation=Quaternion.LookRotation(player.position-transform.position, Vector3.up);
-				currentDirection = player.position - transform.position;
+				currentDirection = (player.position - transform.position).normalized;
 				if(sqrMagnitudeToPlayer<distToAttack*0.75f)
 				{
 					ChangeState(BotState.Attack);
@@ -219,7 +219,7 @@ public class BirdBot : Bot
 				playerController.IncrementKilledBots(npcType);
 			}
 		}
-		else
+		else if (isDead)
 		{
 			deadTimer -= Time.deltaTime;
 			if ( deadTimer < 0 )

@@ -188,7 +188,7 @@ public class BotController : MonoBehaviour
 
                     if (Time.frameCount % 12 == 0)
                     {
-                        tmp_s = Random.Range(1, 80);
+                        tmp_s = Random.Range(0, 80);
                         if (tmp_s == 0) ChangeState(AIDLE);
                         else if (tmp_s == 1) ChangeState(ARUN);
                         else if (tmp_s == 2) ChangeState(AWALK);
@@ -313,11 +313,7 @@ public class BotController : MonoBehaviour
                         }
                         else if (botType == BOAR)
                         {
-                            if (plc.task_aux.correct_zone)
-                            {
-                                 gm.playerInfo.XP += 45;
-                            }
-                           
+                            gm.playerInfo.XP += 45;
                             gm.playerInfo.xpCurrency += 45;
 
                             Sounder.Instance.Play("get_goins");

@@ -80,7 +80,7 @@ public class MenuManager : MonoBehaviour {
 			playerInfo.GAMEMODE = PlayerPrefs.GetInt ("GAMEMODE");
 		}
 
-		int flag = playerInfo.LevelCurrent - 1;
+		int flag = playerInfo.LevelEnded;
 		if (openAllLevels) {
 			flag = 16;
 		}
@@ -96,8 +96,8 @@ public class MenuManager : MonoBehaviour {
 		}
 
 		if (flag > 0) {
-			levelLockImages [playerInfo.LevelCurrent - 1].enabled = false;
-			level_buttons [playerInfo.LevelCurrent - 1].GetComponentInChildren<Text> ().enabled = true;
+			levelLockImages [Math.Min (playerInfo.LevelEnded, 14)].enabled = false;
+			level_buttons [Math.Min (playerInfo.LevelEnded, 14)].GetComponentInChildren<Text> ().enabled = true;
 		} else {
 			levelLockImages [0].enabled = false;
 			level_buttons [0].GetComponentInChildren<Text> ().enabled = true;

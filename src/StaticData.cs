@@ -27,7 +27,7 @@ public class StaticData
         GoldCurrent += value;
 
 
-        if (GoldTotal > GoldToLevel[PlayerLevel-1])
+        if (PlayerLevel <= GoldToLevel.Length && GoldTotal > GoldToLevel[PlayerLevel-1])
         {
             GoldTotal -= GoldToLevel[PlayerLevel - 1];
             PlayerLevel++;

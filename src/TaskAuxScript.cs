@@ -23,6 +23,7 @@ public class TaskAuxScript : MonoBehaviour
 		else
 		{
 			GetComponent<SphereCollider>().enabled = true;
+            arrow.gameObject.SetActive(true);
             if (positions[id]!=null)
 			transform.position = positions[id].position;
 
@@ -66,7 +67,7 @@ public class TaskAuxScript : MonoBehaviour
 	}
 	void OnDrawGizmos()
 	{
-		Gizmos.color = new Color(255, 0, 0, 128);
+		Gizmos.color = new Color(1, 0, 0, 0.5f);
 		Gizmos.DrawSphere(transform.position, radiuses[ID]);
 	}
 

@@ -156,6 +156,7 @@ public class TutorialController : MonoBehaviour
     public void Show()
     {
         InitSteps();
+        step = 0;
         gameObject.SetActive(true);
         GameManager.Instance.ChangeState("Pause");
 

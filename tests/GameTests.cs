@@ -76,6 +76,10 @@ public class GameTests : Play
         Assert.Equal(100000, Info.xpCurrency);
         Assert.Equal(100, PlayerPrefs.GetInt("money"));
         Assert.Contains("[Sound] get_goins", printed);
+
+        Printed(GameManager.Instance.totObj.Show);
+        Assert.Equal("Hello! Here is a tutorial how to survive in the blocky world.", TextOf("TutorialMessage"));
+        Assert.Equal(GameManager.GameState.Pause, State);
     }
 
     [Fact]

@@ -38,18 +38,26 @@ public class MenuTests : Play
     // ---- job 1 ----
 
     [Fact]
-    public void MenuOpens_ModesOrLevelListAndLevelsUnlockedUpToLevelCurrent()
+    public void MenuOpens_ModesOrLevelListAndLevelsUnlockedUpToTheOneAfterLevelEnded()
     {
         Assert.NotNull(Find("Modes"));
         Assert.Null(Find("Levels"));
         Assert.True(MIBEVO_Show.Instance);
 
-        OpenMenu(("lvls", 1), ("LevelCurrent", 4));
+        OpenMenu(("lvls", 1), ("LevelEnded", 3), ("LevelCurrent", 4));
         Assert.Null(Find("Modes"));
         Assert.NotNull(Find("Levels"));
         Assert.Equal(0, PlayerPrefs.GetInt("lvls", -1));
         Assert.All(Enumerable.Range(1, 4), i => Assert.True(!Locked(i) && NumberShown(i)));
         Assert.All(Enumerable.Range(5, 11), i => Assert.True(Locked(i) && !NumberShown(i)));
+
+        // level 1 replayed, or survival played, after five levels were finished
+        foreach (var current in new[] { 1, 0 })
+        {
+            OpenMenu(("lvls", 1), ("LevelEnded", 5), ("LevelCurrent", current));
+            Assert.All(Enumerable.Range(1, 6), i => Assert.True(!Locked(i) && NumberShown(i)));
+            Assert.All(Enumerable.Range(7, 9), i => Assert.True(Locked(i) && !NumberShown(i)));
+        }
     }
 
     // ---- job 2 ----
@@ -132,7 +140,7 @@ public class MenuTests : Play
         {
             play, "market://details?id=com.wildanimals.blockywolf", "market://search?q=pub:TidalOwl",
             "market://details?id=com.wildanimals.blockywolf", "https://play.google.com/store/apps/developer?id=TidalOwl",
-            "http://m.facebook.com/sharer.php?u=" + play, "http://vkontakte.ru/share.php?url=" + play + "&title=Blocky Wolf",
+            "http://m.facebook.com/sharer.php?u=" + play, "http://vkontakte.ru/share.php?url=" + play + "&title=Blocky%20Wolf",
             "http://studio-two.example/privacy/", play,
         }, Engine.OpenedURLs);
     }

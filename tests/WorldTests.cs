@@ -73,7 +73,7 @@ public class WorldTests : Play
         Assert.True(Dist("Wolf1", "Player") < 8.5f);
 
         var bear = Find("CaptiveBear").GetComponent<Bot>();
-        Do("move Player 36 0 36", "enter Wolf1 CaptiveBear");
+        Do("move Player 36 0 36", "move CaptiveBear 38 0 38", "enter Wolf1 CaptiveBear");
         for (int i = 0; i < 1800 && bear.Health >= 100; i++) Do("wait 0");
         Assert.True(bear.Health < 100);
 
@@ -185,6 +185,10 @@ public class WorldTests : Play
         Find("Fox").GetComponent<Bot>().GetHit();
         Assert.True(Sounder.Instance.IsPlaying("wolf_hit"));
 
+        Find("Crow").GetComponent<Bot>().Health = 60;
+        Do("move Crow 0 0 3.9", "wait 0.2");
+        Assert.True(Dist("Crow", "Player") > 3.6f);
+
         Do("move Player 500 0 500", "wait 0");
         foreach (var bot in new[] { "Fox", "Hare", "Crow", "BotBoar" }) Assert.Null(Any(bot));
     }
@@ -267,6 +271,10 @@ public class WorldTests : Play
         Assert.True(task.correct_zone && Find("Arrow") == null);
         Do("exit Player TaskAux");
         Assert.True(!task.correct_zone && Find("Arrow") != null);
+        task.SetMission(0);
+        Assert.Null(Find("Arrow"));
+        task.SetMission(7);
+        Assert.NotNull(Find("Arrow"));
 
         Do("enter Player Parcel", "wait 0");
         var message = "Bring the parcel to the farm before the time runs out!";
@@ -507,5 +515,10 @@ public class WorldTests : Play
         PlayerPrefs.SetInt("EnergyLevel", 3);
         StaticData.Load();
         Assert.Equal((4, 400), (StaticData.PlayerLevel, StaticData.GetUpgradePrice(StatType.energy)));
+
+        PlayerPrefs.SetInt("PlayerLevel", 30);
+        StaticData.Load();
+        StaticData.AddGold(50000);
+        Assert.Equal(30, StaticData.PlayerLevel);
     }
 }

@@ -65,12 +65,12 @@ namespace VelneTix.Utilites
 
 			if (!string.IsNullOrEmpty(title))
 			{
-				result += "&title=" + title;
+				result += "&title=" + System.Uri.EscapeDataString(title);
 			}
 
 			if (!string.IsNullOrEmpty(description))
 			{
-				result += "&description=" + description;
+				result += "&description=" + System.Uri.EscapeDataString(description);
 			}
 
 			return result;
