@@ -39,7 +39,7 @@ public class BotController : MonoBehaviour
     private float runSpeed;
 
     private float turnSpeed;
-    private bool isded;
+    private bool isDead;
 
     private Animation anim;
 
@@ -51,8 +51,8 @@ public class BotController : MonoBehaviour
 
 
     bool fly;
-    float ddd;
-    float dddxy;
+    float sqrDistToPlayer;
+    float sqrDistToPlayerXZ;
 
     public bool iNeed;
 
@@ -62,10 +62,10 @@ public class BotController : MonoBehaviour
     private Transform trThis;
     private PlayerController plc;
 
-    int tmp_s;
+    int roll;
     float timeAttack;
 
-    float dedtimer;
+    float deadTimer;
 
     void Awake()
     {
@@ -73,7 +73,7 @@ public class BotController : MonoBehaviour
         trPlayer = gm.PL.transform;
         trThis = this.transform;
         plc = GameObject.Find("GameManager").GetComponent<PlayerController>();
-        dedtimer = DEADTIMER;
+        deadTimer = DEADTIMER;
         healthCurrent = healthMax;
         distToFollow = distToFollow * distToFollow;
         distToAttack = distToAttack * distToAttack;
@@ -160,7 +160,7 @@ public class BotController : MonoBehaviour
     {
         if (gm.gameState == GameManager.GameState.Play)
         {
-            if (!isded)
+            if (!isDead)
             {
                 if (healthCurrent > 0)
                 {
@@ -188,19 +188,19 @@ public class BotController : MonoBehaviour
 
                     if (Time.frameCount % 12 == 0)
                     {
-                        tmp_s = Random.Range(0, 80);
-                        if (tmp_s == 0) ChangeState(AIDLE);
-                        else if (tmp_s == 1) ChangeState(ARUN);
-                        else if (tmp_s == 2) ChangeState(AWALK);
+                        roll = Random.Range(0, 80);
+                        if (roll == 0) ChangeState(AIDLE);
+                        else if (roll == 1) ChangeState(ARUN);
+                        else if (roll == 2) ChangeState(AWALK);
                     }
 
                     if (gameObject.CompareTag("Animal"))
                     {
-                        ddd = (trThis.position - trPlayer.position).sqrMagnitude;
-                        dddxy = (new Vector3(trThis.position.x, 0, trThis.position.z) - new Vector3(trPlayer.position.x, 0, trPlayer.position.z)).sqrMagnitude;
-                        if (dddxy > DISTTODESTROYSQR && !iNeed) Destroy(gameObject);
+                        sqrDistToPlayer = (trThis.position - trPlayer.position).sqrMagnitude;
+                        sqrDistToPlayerXZ = (new Vector3(trThis.position.x, 0, trThis.position.z) - new Vector3(trPlayer.position.x, 0, trPlayer.position.z)).sqrMagnitude;
+                        if (sqrDistToPlayerXZ > DISTTODESTROYSQR && !iNeed) Destroy(gameObject);
 
-                        if (ddd < distToFollow)
+                        if (sqrDistToPlayer < distToFollow)
                         {
                             if ( Mathf.Abs( trThis.position.y - trPlayer.position.y ) < 1.6f && agressive )
                             {
@@ -219,16 +219,16 @@ public class BotController : MonoBehaviour
                                     transform.rotation = Quaternion.Euler(0, tq.eulerAngles.y + 180, 0);
                                 }
 
-                                if (ddd < distToAttack * 0.75f)
+                                if (sqrDistToPlayer < distToAttack * 0.75f)
                                 {
                                     ChangeState(AATTACK);
                                 }
 
                                 if (timeAttack <= 0f)
                                 {
-                                    tmp_s = 0;
+                                    roll = 0;
 
-                                    if (tmp_s == 0)
+                                    if (roll == 0)
                                     {
                                         if ((head.transform.position - trPlayer.position).sqrMagnitude < distToAttack)
                                         {
@@ -266,7 +266,7 @@ public class BotController : MonoBehaviour
                                             ChangeState(AATTACK);
                                         }
 
-                                        if (ddd > distToAttack * 2)
+                                        if (sqrDistToPlayer > distToAttack * 2)
                                         {
                                             ChangeState(ARUN);
                                         }
@@ -276,7 +276,7 @@ public class BotController : MonoBehaviour
                                 else
                                 { timeAttack -= Time.deltaTime; }
 
-                                if (ddd < distToAttack * 0.75f)
+                                if (sqrDistToPlayer < distToAttack * 0.75f)
                                 { runSpeed = speedAnimal / 4f; }
                                 else
                                 { runSpeed = speedAnimal; }
@@ -287,8 +287,8 @@ public class BotController : MonoBehaviour
                     }
                     else if (gameObject.CompareTag("food"))
                     {
-                        ddd = (trThis.position - trPlayer.position).sqrMagnitude;
-                        if (ddd > 9000 && !iNeed) Destroy(gameObject);
+                        sqrDistToPlayer = (trThis.position - trPlayer.position).sqrMagnitude;
+                        if (sqrDistToPlayer > 9000 && !iNeed) Destroy(gameObject);
                         runSpeed = speedAnimal;
                     }
                 }
@@ -296,7 +296,7 @@ public class BotController : MonoBehaviour
                 {
                     if (!gameObject.CompareTag("Comp"))
                     {
-                        isded = true;
+                        isDead = true;
 
                         if (botType == FOX)
                         {
@@ -368,8 +368,8 @@ public class BotController : MonoBehaviour
             }
             else
             {
-                dedtimer -= Time.deltaTime;
-                if (dedtimer < 0) Destroy(gameObject);
+                deadTimer -= Time.deltaTime;
+                if (deadTimer < 0) Destroy(gameObject);
             }
         }
     }
@@ -393,8 +393,8 @@ public class BotController : MonoBehaviour
 
         if (col.gameObject.CompareTag("DeadForAnimal"))
         {
-            isded = true;
-            dedtimer = 3f;
+            isDead = true;
+            deadTimer = 3f;
         }
 
     }

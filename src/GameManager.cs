@@ -219,8 +219,8 @@ public class GameManager : MonoBehaviour {
 	public void SaveTutor()
 	{
 		PlayerPrefs.SetInt("tutor", 1);
-		int huy = PlayerPrefs.GetInt("money", 0);
-		if(huy == 0 && GetComponent<IfYouBuyItIGiveYouMoney>().enabled)GetComponent<IfYouBuyItIGiveYouMoney>().getMoney();
+		int moneyGiven = PlayerPrefs.GetInt("money", 0);
+		if(moneyGiven == 0 && GetComponent<IfYouBuyItIGiveYouMoney>().enabled)GetComponent<IfYouBuyItIGiveYouMoney>().getMoney();
 		PlayerPrefs.Save();
 	}
 

@@ -65,8 +65,8 @@ public class MenuManager : MonoBehaviour {
 		Instantiate (not);
 
 		LoadPlayerData ();
-		int madafaka = PlayerPrefs.GetInt("lvls", 0);
-		if(madafaka == 0){modes.SetActive(true); lvls.SetActive(false);}
+		int openLevelList = PlayerPrefs.GetInt("lvls", 0);
+		if(openLevelList == 0){modes.SetActive(true); lvls.SetActive(false);}
 		else{modes.SetActive(false); lvls.SetActive(true);}		
 		PlayerPrefs.SetInt("lvls", 0);
 	}
@@ -80,13 +80,13 @@ public class MenuManager : MonoBehaviour {
 			playerInfo.GAMEMODE = PlayerPrefs.GetInt ("GAMEMODE");
 		}
 
-		int flag = playerInfo.LevelEnded;
+		int levelsEnded = playerInfo.LevelEnded;
 		if (openAllLevels) {
-			flag = 16;
+			levelsEnded = 16;
 		}
 
 		for (int i = 0; i < 15; i++) {
-			if (i < flag) {
+			if (i < levelsEnded) {
 				levelLockImages [i].enabled = false;
 				level_buttons [i].GetComponentInChildren<Text> ().enabled = true;
 			} else {
@@ -95,7 +95,7 @@ public class MenuManager : MonoBehaviour {
 			}
 		}
 
-		if (flag > 0) {
+		if (levelsEnded > 0) {
 			levelLockImages [Math.Min (playerInfo.LevelEnded, 14)].enabled = false;
 			level_buttons [Math.Min (playerInfo.LevelEnded, 14)].GetComponentInChildren<Text> ().enabled = true;
 		} else {
