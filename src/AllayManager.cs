@@ -39,7 +39,7 @@ public class AllayManager : MonoBehaviour
             hChild.GetComponent<allyScript>().iFuckedWithYou = true;
             hChild.GetComponent<SphereCollider>().enabled = true;
             hChild.tag = "ally";
-            GameObject child_hero  = Instantiate(hChild, StartPos.transform.position + new Vector3(-i*4, 0, 0), StartPos.transform.rotation) as GameObject;
+            Instantiate(hChild, StartPos.transform.position + new Vector3(-i*4, 0, 0), StartPos.transform.rotation);
             hChild.GetComponent<allyScript>().iAmYourChild = false;
             hChild.GetComponent<allyScript>().isAlly = false;
             hChild.GetComponent<allyScript>().iFuckedWithYou = false;

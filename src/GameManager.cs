@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
@@ -24,7 +23,6 @@ public class GameManager : MonoBehaviour {
 		public int childAmount;
 		public int GameMode;
 	}
-	static Dictionary<string, int> aj;
 	public enum GameState{Play,Pause,Win,Lose};
 	public PlayerData playerInfo;
 
@@ -65,7 +63,7 @@ public class GameManager : MonoBehaviour {
 	}
 	private void Update() {
 		CurrencyText.text = playerInfo.xpCurrency.ToString();
-		xpBar.fillAmount = (float)playerInfo.XP / (float)(200 + playerInfo.PLEVEL * 200);
+		xpBar.fillAmount = (float)playerInfo.XP / (200 + playerInfo.PLEVEL * 200);
 		SetJoy (new Vector2 (CrossPlatformInputManager.GetAxis ("Horizontal"), CrossPlatformInputManager.GetAxis ("Vertical")));
 	}
 

@@ -100,7 +100,6 @@ public class MIBEVO_Show : MonoBehaviour
         };
         HZIncentivizedAd.SetDisplayListener(listener);
     }
-    static HZIncentivizedAd.AdDisplayListener af;
 
 
     void InitializeInterstitial()

@@ -49,7 +49,7 @@ public class SpawnBot : MonoBehaviour
 					}
 				}
 				if (md>20.0f) {
-					g=Instantiate(Resources.Load(botName) as GameObject,transform.position+new Vector3(0.0f,h,0.0f),Quaternion.Euler(0.0f,Random.Range(0,359),0.0f)) as GameObject;
+					g=Instantiate(Resources.Load(botName) as GameObject,transform.position+new Vector3(0.0f,h,0.0f),Quaternion.Euler(0.0f,Random.Range(0,359),0.0f));
 					g.transform.SetParent(trBots);
 					g.name=botName;
 				}

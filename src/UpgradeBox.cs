@@ -39,7 +39,7 @@ public class UpgradeBox : MonoBehaviour {
 
 		foreach (KeyValuePair<StatType, UpgradeItem> item in items )
 		{
-			float percentage = (float) GetLevelOfStat(item.Key) / 10.0f;
+			float percentage = GetLevelOfStat(item.Key) / 10.0f;
 			item.Value.SetValue( percentage, calk_price(GetLevelOfStat(item.Key))  );
 		}
 
@@ -92,7 +92,7 @@ public class UpgradeBox : MonoBehaviour {
 
 	public void IncreaseType( int type_val )
 	{
-		StatType type = (StatType)(type_val);
+		StatType type = (StatType)type_val;
 		switch ( type )
 		{
 		case StatType.health:
@@ -107,7 +107,7 @@ public class UpgradeBox : MonoBehaviour {
 			GameManager.Instance.playerInfo.xpCurrency -= price;
 			GameManager.Instance.playerInfo.PHEALTH++;
 
-			float percentage = (float) GetLevelOfStat(type) / 10.0f;
+			float percentage = GetLevelOfStat(type) / 10.0f;
 			items[type].SetValue( percentage, calk_price(GetLevelOfStat(type)) );
 
 			gold.text = GameManager.Instance.playerInfo.xpCurrency.ToString();
@@ -123,7 +123,7 @@ public class UpgradeBox : MonoBehaviour {
 			GameManager.Instance.playerInfo.xpCurrency -= price;
 			GameManager.Instance.playerInfo.PENERGY++;
 			
-			percentage = (float) GetLevelOfStat(type) / 10.0f;
+			percentage = GetLevelOfStat(type) / 10.0f;
 			items[type].SetValue( percentage, calk_price(GetLevelOfStat(type)) );
 			
 			gold.text = GameManager.Instance.playerInfo.xpCurrency.ToString();
@@ -139,7 +139,7 @@ public class UpgradeBox : MonoBehaviour {
 			GameManager.Instance.playerInfo.xpCurrency -= price;
 			GameManager.Instance.playerInfo.PFOOD++;
 			
-			percentage = (float) GetLevelOfStat(type) / 10.0f;
+			percentage = GetLevelOfStat(type) / 10.0f;
 			items[type].SetValue( percentage, calk_price(GetLevelOfStat(type)) );
 			
 			gold.text = GameManager.Instance.playerInfo.xpCurrency.ToString();
@@ -155,7 +155,7 @@ public class UpgradeBox : MonoBehaviour {
 			GameManager.Instance.playerInfo.xpCurrency -= price;
 			GameManager.Instance.playerInfo.PWATER++;
 			
-			percentage = (float) GetLevelOfStat(type) / 10.0f;
+			percentage = GetLevelOfStat(type) / 10.0f;
 			items[type].SetValue( percentage, calk_price(GetLevelOfStat(type)) );
 			
 			gold.text = GameManager.Instance.playerInfo.xpCurrency.ToString();

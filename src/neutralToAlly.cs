@@ -240,7 +240,7 @@ public class neutralToAlly : MonoBehaviour
 
                     // The cub appears 2 units over on x and z from the partner, with the partner's
                     // rotation.
-                    GameObject childBorn = Instantiate(hChild, new Vector3(allyLover.transform.position.x + 2f, allyLover.transform.position.y, allyLover.transform.position.z + 2), allyLover.transform.rotation) as GameObject;
+                    Instantiate(hChild, new Vector3(allyLover.transform.position.x + 2f, allyLover.transform.position.y, allyLover.transform.position.z + 2), allyLover.transform.rotation);
                     hChild.GetComponent<allyScript>().iAmYourChild = false;
                     hChild.GetComponent<SphereCollider>().enabled = false;
                     hChild.GetComponent<allyScript>().isAlly = false;
