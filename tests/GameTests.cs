@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 8 to 16 of JOBS.md (the game scene) and the rules they rest on.</summary>
+/// <summary>The game scene and the rules it rests on.</summary>
 public class GameTests : Play
 {
     static string TextOf(string name) => Find(name).GetComponent<Text>().text;
@@ -31,7 +31,7 @@ public class GameTests : Play
         return Do("move Player 40 0 40", "wait 20");
     }
 
-    // ---- job 8 ----
+    // ---- opening the game ----
 
     [Fact]
     public void GameOpens_LoadsSavedDataSetsMaximaShowsTutorialAndHud()
@@ -59,7 +59,7 @@ public class GameTests : Play
         Assert.Equal(150f / 600f, Find("XPBar").GetComponent<Image>().fillAmount, 4);
     }
 
-    // ---- job 9 ----
+    // ---- tutorial ----
 
     [Fact]
     public void Tutorial_TappedThroughCompletesResumesAndGivesBonus()
@@ -120,7 +120,7 @@ public class GameTests : Play
         Assert.DoesNotContain("[Sound] get_goins", printed);
     }
 
-    // ---- job 10 ----
+    // ---- pause ----
 
     [Fact]
     public void PauseAndResume_StopAndRestartTime()
@@ -153,7 +153,7 @@ public class GameTests : Play
         Assert.Equal((GameManager.GameState.Play, 1f), (gm.gameState, Time.timeScale));
     }
 
-    // ---- job 11 ----
+    // ---- winning ----
 
     [Fact]
     public void Win_RewardsSavesAdvancesAndStopsTime()
@@ -187,7 +187,7 @@ public class GameTests : Play
         Assert.Equal("1500", TextOf("WinGold"));
     }
 
-    // ---- job 12 ----
+    // ---- losing ----
 
     [Fact]
     public void Lose_WhenHealthRunsOut()
@@ -202,7 +202,7 @@ public class GameTests : Play
         Assert.Null(Find("ScreenGame"));
     }
 
-    // ---- job 13 ----
+    // ---- leaving or replaying ----
 
     [Fact]
     public void LeaveOrReplay_NextLevelThenMenusWithModesOrLevelList()
@@ -251,7 +251,7 @@ public class GameTests : Play
         Assert.Equal(1, Time.timeScale);
     }
 
-    // ---- job 14 ----
+    // ---- upgrades ----
 
     [Fact]
     public void Upgrades_ShowPricesAndBuyOneLevel()
@@ -308,7 +308,7 @@ public class GameTests : Play
         Assert.Equal(!unlocked, Find("CritDisabled") != null);
     }
 
-    // ---- job 15 ----
+    // ---- profile ----
 
     [Fact]
     public void Profile_ShowsLevelAndCurrentStats()
@@ -326,7 +326,7 @@ public class GameTests : Play
         Assert.Equal("Your flock is empty", TextOf("HerdMessage"));
     }
 
-    // ---- job 16 ----
+    // ---- flock ----
 
     [Fact]
     public void Flock_RecruitBreedMissionAndLeave()

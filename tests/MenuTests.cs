@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using TalroDor.VSRATE;
 using Xunit;
 
-/// <summary>Jobs 1 to 7 of JOBS.md (the menu scene) and the rules they rest on.</summary>
+/// <summary>The menu scene and the rules it rests on.</summary>
 public class MenuTests : Play
 {
     static string Scene => SceneManager.GetActiveScene().name;
@@ -35,7 +35,7 @@ public class MenuTests : Play
         return OpenMenu();
     }
 
-    // ---- job 1 ----
+    // ---- opening the menu ----
 
     [Fact]
     public void MenuOpens_ModesOrLevelListAndLevelsUnlockedUpToTheOneAfterLevelEnded()
@@ -60,7 +60,7 @@ public class MenuTests : Play
         }
     }
 
-    // ---- job 2 ----
+    // ---- choosing a level ----
 
     [Fact]
     public void ChooseLevel_SavesProgressShowsLoadingAndLoadsGameScene()
@@ -97,7 +97,7 @@ public class MenuTests : Play
         Assert.Equal((15, 2), (Info.LevelCurrent, Info.LevelEnded));
     }
 
-    // ---- job 3 ----
+    // ---- survival ----
 
     [Fact]
     public void Survival_SavesModeOneAndLevelZeroAndLoadsGameScene()
@@ -110,7 +110,7 @@ public class MenuTests : Play
         Assert.Equal(1, Info.GameMode);
     }
 
-    // ---- job 4 ----
+    // ---- resetting progress ----
 
     [Fact]
     public void ResetProgress_DeletesPrefsAndCheatResetReloadsMenu()
@@ -125,7 +125,7 @@ public class MenuTests : Play
         Assert.False(PlayerPrefs.HasKey("LevelEnded") || PlayerPrefs.HasKey("LevelCurrent") || PlayerPrefs.HasKey("tutor"));
     }
 
-    // ---- job 5 ----
+    // ---- links ----
 
     [Fact]
     public void Links_OpenStoreDeveloperSocialAndPrivacyPages()
@@ -174,7 +174,7 @@ public class MenuTests : Play
                      Engine.OpenedURLs);
     }
 
-    // ---- job 6 ----
+    // ---- rating ----
 
     [Fact]
     public void RateUs_TogglesWindowsLightsStarsOpensStoreAndMail()
@@ -204,7 +204,7 @@ public class MenuTests : Play
         finally { StarsManager.onNewratingEvent -= onRating; }
     }
 
-    // ---- job 7 ----
+    // ---- ads ----
 
     [Fact]
     public void Ads_InterstitialAndRewardedVideoShowAndKeptAcrossScenes()

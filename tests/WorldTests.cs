@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
 using Xunit;
 
-/// <summary>Jobs 17 to 29 (the world of the game scene) and the level quests of job 11.</summary>
+/// <summary>The world of the game scene and the level quests.</summary>
 public class WorldTests : Play
 {
     /// <summary>An object of the scene, active or not.</summary>
@@ -25,14 +25,14 @@ public class WorldTests : Play
         else go.GetComponent<Bot>().Health = 0;
     }
 
-    // ---- job 11: the level quests that win a level ----
+    // ---- the level quests that win a level ----
 
     [Theory]
     [InlineData(1, "enter Den Meat")]
     [InlineData(2, "enter trforward LostItem")]
     [InlineData(3, "kill CaptiveBear")]
     [InlineData(7, "enter Player Parcel", "wait 62")]
-    public void Job11_LevelQuestsWinTheirLevel(int level, params string[] commands)
+    public void LevelQuestsWinTheirLevel(int level, params string[] commands)
     {
         StartLevel(level);
         foreach (var c in commands)
@@ -54,10 +54,10 @@ public class WorldTests : Play
         Assert.Equal(Pos("Zone1"), Pos("TaskAux"));
     }
 
-    // ---- job 17: allies ----
+    // ---- allies ----
 
     [Fact]
-    public void Job17_AlliesStandByStartFollowFightAndReturnWhenThePlayerDies()
+    public void AlliesStandByStartFollowFightAndReturnWhenThePlayerDies()
     {
         PlayerPrefs.SetInt("MyAlly", 2);
         PlayerPrefs.SetInt("MyChildren", 1);
@@ -96,10 +96,10 @@ public class WorldTests : Play
         Assert.True(Vector3.Distance(spawn, Pos("Wolf3")) < 15);
     }
 
-    // ---- job 18: side missions ----
+    // ---- side missions ----
 
     [Fact]
-    public void Job18_SideMissionsShowProgressAndPayOnCompletion()
+    public void SideMissionsShowProgressAndPayOnCompletion()
     {
         StartLevel(1);
         UnityEngine.Random.InitState(1);
@@ -145,12 +145,12 @@ public class WorldTests : Play
         Assert.Equal(1, Missions.killCurrent);
     }
 
-    // ---- job 19: creatures ----
+    // ---- creatures ----
 
     [Theory]
     [InlineData("Fox")]
     [InlineData("Crow")]
-    public void Job19_HurtCreatureBitesThePlayerThenDiesAsFood(string name)
+    public void HurtCreatureBitesThePlayerThenDiesAsFood(string name)
     {
         StartLevel(1);
         var bot = Find(name).GetComponent<Bot>();
@@ -215,10 +215,10 @@ public class WorldTests : Play
         Assert.Equal(xp, Info.XP);
     }
 
-    // ---- job 20: spawning ----
+    // ---- spawning ----
 
     [Fact]
-    public void Job20_SpawnersFillBotsWithTheLevelsCreatures()
+    public void SpawnersFillBotsWithTheLevelsCreatures()
     {
         StartLevel(11);
         Do("wait 10");
@@ -257,10 +257,10 @@ public class WorldTests : Play
         Assert.Equal(12, GameObject.FindGameObjectsWithTag("Bot").Length);
     }
 
-    // ---- job 21: mission zone and level quests ----
+    // ---- mission zone and level quests ----
 
     [Fact]
-    public void Job21_ZoneArrowAndTheParcelTimer()
+    public void ZoneArrowAndTheParcelTimer()
     {
         StartLevel(7);
         var task = Find("TaskAux").GetComponent<TaskAuxScript>();
@@ -307,13 +307,13 @@ public class WorldTests : Play
         Assert.Equal(Pos("CaptiveBear"), Pos("TaskAux"));
     }
 
-    // ---- job 22: level scenery ----
+    // ---- level scenery ----
 
     [Theory]
     [InlineData(1, true, false, false, "DaySky")]
     [InlineData(5, false, true, true, "DaySky")]
     [InlineData(9, true, false, true, "NightSky")]
-    public void Job22_SceneryFitsTheLevel(int level, bool rock, bool cave, bool runButton, string sky)
+    public void SceneryFitsTheLevel(int level, bool rock, bool cave, bool runButton, string sky)
     {
         StartLevel(level);
         Assert.Equal((rock, cave, runButton), (Any("Rock") != null, Any("Cave") != null, Find("RunButton") != null));
@@ -326,10 +326,10 @@ public class WorldTests : Play
         Assert.NotNull(Find("Treasure"));
     }
 
-    // ---- job 23: touch controls ----
+    // ---- touch controls ----
 
     [Fact]
-    public void Job23_JoystickWritesTheAxesAndJumpIsHeld()
+    public void JoystickWritesTheAxesAndJumpIsHeld()
     {
         StartLevel(1);
         var knob = Any("JoystickKnob");
@@ -350,10 +350,10 @@ public class WorldTests : Play
         Assert.False(CrossPlatformInputManager.GetButton("Jump"));
     }
 
-    // ---- job 24: HUD effects ----
+    // ---- HUD effects ----
 
     [Fact]
-    public void Job24_HudEffects()
+    public void HudEffects()
     {
         StartLevel(7);
         Assert.True(Alpha("HealthFlash") > 0);
@@ -393,10 +393,10 @@ public class WorldTests : Play
         Assert.True(Alpha("HealthFlash") <= 0);
     }
 
-    // ---- job 25: world objects ----
+    // ---- world objects ----
 
     [Fact]
-    public void Job25_WorldObjects()
+    public void WorldObjects()
     {
         StartLevel(1);
         var barrel = Find("Barrel");
@@ -435,10 +435,10 @@ public class WorldTests : Play
         Assert.True(values.Max() - values.Min() > 0.05f);
     }
 
-    // ---- job 26: shop ----
+    // ---- shop ----
 
     [Fact]
-    public void Job26_BuyingASkinTakesThePriceAndTheBonusGivesMoney()
+    public void BuyingASkinTakesThePriceAndTheBonusGivesMoney()
     {
         StartLevel(1);
         var shop = Find("BuySkin").GetComponent<viewBuy>();
@@ -466,10 +466,10 @@ public class WorldTests : Play
         Assert.Equal("WolfGrey", shop.horseView.mainTexture.name);
     }
 
-    // ---- job 27: cheat panel ----
+    // ---- cheat panel ----
 
     [Fact]
-    public void Job27_CheatsGiveLevelGoldAndFullStats()
+    public void CheatsGiveLevelGoldAndFullStats()
     {
         StartLevel(1);
         Pc.healthCurrent = Pc.energyCurrent = Pc.foodCurrent = Pc.waterCurrent = 5;
@@ -478,10 +478,10 @@ public class WorldTests : Play
         Assert.Equal(new[] { 100f, 100f, 100f, 100f }, new[] { Pc.healthCurrent, Pc.energyCurrent, Pc.foodCurrent, Pc.waterCurrent });
     }
 
-    // ---- job 28: sound ----
+    // ---- sound ----
 
     [Fact]
-    public void Job28_SounderPlaysLoadedClipsOnFreeSources()
+    public void SounderPlaysLoadedClipsOnFreeSources()
     {
         StartLevel(1);
         Assert.All(Scenes.Sounds, s => Assert.True(StaticData.Audio.ContainsKey(s)));
@@ -497,10 +497,10 @@ public class WorldTests : Play
         Assert.True(Sounder.Instance.IsPlaying(Scenes.Sounds[5]));
     }
 
-    // ---- job 29: gold and levels store ----
+    // ---- gold and levels store ----
 
     [Fact]
-    public void Job29_GoldLevelsAndPricesAreStoredInPrefs()
+    public void GoldLevelsAndPricesAreStoredInPrefs()
     {
         StaticData.Init();
         StaticData.Load();
